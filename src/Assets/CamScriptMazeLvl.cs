@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public partial class CamScriptMazeLvl : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        camtracker();
+    }
+
+
+
+  public  void camtracker()
+    {
+        if (Input.GetKeyDown(KeyCode.LeftShift) == true &&  inaltdimension == false)    
+        {
+            Vector3 NewPos = transform.position;
+            NewPos.x = -19.96f;
+            transform.position = NewPos;
+            inaltdimension = true;
+        }
+        else if  (Input.GetKeyDown(KeyCode.LeftShift) == true  )
+        {
+                  Vector3 NewPos = transform.position;
+            NewPos.x = 24f;
+            transform.position = NewPos; 
+            inaltdimension = false;
+        }      
+    }
+}
