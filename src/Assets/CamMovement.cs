@@ -2,6 +2,7 @@ using UnityEngine;
 
 public partial class CamMovement : MonoBehaviour
 {
+    bool inaltdimension;
     // Start is called before the first frame update
     void Start()
     {

@@ -3,6 +3,8 @@ using UnityEngine.SceneManagement;
 
 public partial class menuScript : MonoBehaviour
 {
+    public AudioSource Audio;
+    public AudioClip button1;
     // Start is called before the first frame update
     void Start()
     {

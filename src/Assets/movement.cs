@@ -3,6 +3,14 @@ using UnityEngine.SceneManagement;
 
 public partial class movement : MonoBehaviour
 {
+    public float movementSpeed, jumpHeight, foottime;
+    public Animator animator;
+    public AudioSource character;
+    public AudioClip walk1cut2, jump3cut, portal1cut;
+    public int JumpODNum;
+    float time;
+    Rigidbody rigidbody;
+    bool walkAni, jumpAni, standingOnGround, inaltdimension;
     public movement()
     {
         movementSpeed = 10;
