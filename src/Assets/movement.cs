@@ -41,8 +41,7 @@ public partial class movement : MonoBehaviour
     public void Drive()
     {      
         
-        float  MoveDirection = rigidbody.velocity.y;
-        rigidbody.velocity = new Vector3(0f,MoveDirection, movementSpeed * Input.GetAxis("Horizontal"));
+        rigidbody.velocity = new Vector3(0f, rigidbody.velocity.y, movementSpeed * Input.GetAxis("Horizontal"));
 
         if (Input.GetAxis("Horizontal") < 0 && Mathf.Abs(transform.rotation.eulerAngles.y - 90f) < 0.01f)
         {
