@@ -1,4 +1,4 @@
-// One test a job of shared/PLAN.md, on the objects that the start's scenes build, driven as the engine drives them.
+// One test for each thing the game does, on the objects that the start's scenes build, driven as the engine drives them.
 // In one class, so that they run one at a time: Input, SceneManager and the console are shared.
 using System;
 using System.IO;
@@ -6,11 +6,11 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-public class JobTests
+public class GameTests
 {
     GameObject player = Scenes.Build("tutorialLvl", null)[0];
 
-    public JobTests()
+    public GameTests()
     {
         Input.axes.Clear();
         Input.keysDown.Clear();
